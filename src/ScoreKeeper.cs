@@ -7,7 +7,7 @@ public static class ScoreKeeper
 {
     static int playerScore=0;
     static int record=0;
-    static int wave;
+    static int wave=1;
 
     public static int getWave()
     {return wave;}
