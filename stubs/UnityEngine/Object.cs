@@ -77,9 +77,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-        public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
     }
 
     public class Behaviour : Component
@@ -116,7 +114,6 @@ namespace UnityEngine
             position = world;
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
     }
