@@ -51,11 +51,9 @@ public static class Program
         return o;
     }
 
-    static Collider2D Box(GameObject o, bool trigger = false)
+    static void Box(GameObject o, bool trigger = false)
     {
-        Collider2D c = o.AddComponent<Collider2D>();
-        c.isTrigger = trigger;
-        return c;
+        o.AddComponent<Collider2D>().isTrigger = trigger;
     }
 
     // Layout: the faults in three rows of nine (x = -5 to 5, 1.25 apart; y = 0, -2.5, -5), a free

@@ -26,10 +26,9 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> ActiveObjects() { return objects.Where(o => o.activeInHierarchy); }
 
-        internal static IEnumerable<Collider2D> Colliders()
-        {
-            return ActiveObjects().SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled);
-        }
+        internal static IEnumerable<T> Components<T>() { return ActiveObjects().SelectMany(o => o.components).OfType<T>(); }
+
+        internal static IEnumerable<Collider2D> Colliders() { return Components<Collider2D>().Where(c => c.enabled); }
 
         // Runs the coroutine to its next yield; a WaitForSeconds holds it until that much frame time has passed.
         internal static void Run(Coroutine c)
@@ -81,10 +80,7 @@ namespace UnityEngine
             build();
         }
 
-        static List<MonoBehaviour> Behaviours()
-        {
-            return ActiveObjects().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-        }
+        static List<MonoBehaviour> Behaviours() { return Components<MonoBehaviour>().ToList(); }
 
         // The scripts' messages are private, so they are found by name; an exception in one is logged and the frame goes on.
         static void Call(MonoBehaviour b, string message, params object[] args)

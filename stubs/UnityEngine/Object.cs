@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.ActiveObjects().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return Engine.Components<T>().FirstOrDefault();
         }
 
         public static void DontDestroyOnLoad(Object target)
