@@ -232,13 +232,14 @@ public class CoreGame : MonoBehaviour
 
     }
 
+    static System.Random random = new System.Random();
+
     /// <summary>
     /// Fisher–Yates shuffle in place; j ranges over i up to Length-1, so every ordering is equally
     /// likely.
     /// </summary>
     public static void KnuthShuffle<T>(T[] array)
     {
-        System.Random random = new System.Random();
         for (int i = 0; i < array.Length; i++)
         {
             int j = random.Next(i, array.Length);

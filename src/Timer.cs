@@ -33,10 +33,9 @@ public class Timer : MonoBehaviour
                 tempopassado = 0;
             }
 
-            string data = dataAux.ToLongTimeString();
+            string data = dataAux.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
-            // Characters 3–7 of the long time string are taken as mm:ss, which depends on the
-            // culture's time format.
+            // Characters 3–7 of HH:mm:ss are mm:ss.
             tempotext.text = data.Substring(3, 5);
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -102,9 +103,14 @@ public class GameTests
         Assert.NotNull(GameObject.Find("Lift"));
     }
 
-    [Fact]
-    public void BothLiftPadsLiftTheCarAndStartTheTimer()
+    [Theory]
+    [InlineData("HH:mm:ss")]
+    [InlineData("H:mm:ss")]
+    public void BothLiftPadsLiftTheCarAndStartTheTimer(string longTimePattern)
     {
+        CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.DateTimeFormat.LongTimePattern = longTimePattern;
+        CultureInfo.CurrentCulture = culture;
         Arrive(1);
         Lift();
         Assert.Null(GameObject.Find("Lift"));
