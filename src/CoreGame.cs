@@ -58,8 +58,7 @@ public class CoreGame : MonoBehaviour
                 liftLowered = false;
             }
             // A car is finished only when no object carries any of the six fault tags.
-            bool x = ChecaVitoria();
-            if (x)
+            if (ChecaVitoria())
             {
                 FindObjectOfType<GameControler>().AtivarLower();
             }
