@@ -19,9 +19,9 @@ public class CornerControl : MonoBehaviour
     /// Places the tool on the next child anchor; the corner needs at least as many children as
     /// tools placed.
     /// </summary>
-    public void AdicionaNoCorner(GameObject bagulho)
+    public void AdicionaNoCorner(GameObject ferramenta)
     {
-        GameObject.Instantiate(bagulho, transform.GetChild(itensNoCorner).transform.position, Quaternion.identity);
+        GameObject.Instantiate(ferramenta, transform.GetChild(itensNoCorner).transform.position, Quaternion.identity);
         itensNoCorner = itensNoCorner + 1;
     }
 }
