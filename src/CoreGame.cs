@@ -152,29 +152,29 @@ public class CoreGame : MonoBehaviour
     /// </summary>
     List<GameObject> CriaFerramentas(int wave)
     {
-        int numeroDeCorners = 0;
+        int ferramentasPorCorner = 0;
         if (wave <= 5)
         {
-            numeroDeCorners = 1;
+            ferramentasPorCorner = 1;
         }
         else if (wave <= 10)
         {
-            numeroDeCorners = 2;
+            ferramentasPorCorner = 2;
         }
         else if (wave <= 15)
         {
-            numeroDeCorners = 3;
+            ferramentasPorCorner = 3;
         }
         else if (wave > 15)
         {
-            numeroDeCorners = 4;
+            ferramentasPorCorner = 4;
         }
-        Debug.Log(numeroDeCorners);
+        Debug.Log(ferramentasPorCorner);
 
 
-        List<GameObject> ferramentasEmJogo = SorteiaFerramentas(numeroDeCorners * 4);
+        List<GameObject> ferramentasEmJogo = SorteiaFerramentas(ferramentasPorCorner * 4);
 
-        for (int j = 0; j < numeroDeCorners; j++)
+        for (int j = 0; j < ferramentasPorCorner; j++)
         {
             int[] numerosShuffled = new int[] { 0, 1, 2, 3 };
             KnuthShuffle(numerosShuffled);
